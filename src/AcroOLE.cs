@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Acrobat;
+
+namespace AcroOLE
+{
+    public class AcroOle
+    {
+        private CAcroApp acroApp;
+        private CAcroAVPageView pdfAVPageView;
+        private CAcroPDDoc pdfPDDoc;
+
+        private AcroAVDoc g_AVDoc;
+        private AcroPDDoc g_PdDoc;
+
+        public void PdfToTiff(string pdfPath, string tiffPath)
+        {
+            try
+            {
+                string documentFile = pdfPath.Substring(pdfPath.LastIndexOf("\\") + 1);
+
+                pdfPDDoc = new AcroPDDoc();
+                pdfPDDoc.Open(pdfPath);
+                // saveAs is reached through the document's JavaScript object by late binding,
+                // because the PDDoc interface exposes no TIFF export.
+                object cAcroAVDoc = pdfPDDoc.GetJSObject();
+                // The second argument names the conversion target; tiffPath receives the image
+                // written by the editor.
+                object[] arg = new object[] { tiffPath, "com.adobe.acrobat.tiff" };
+                Type acroType = cAcroAVDoc.GetType();
+                acroType.InvokeMember("saveAs", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, cAcroAVDoc, arg);
+                pdfPDDoc.Close();
+            }
+            catch (Exception ex)
+            {
+                // Failures append one line per document to errors.txt in the current working
+                // directory, creating the file when absent.
+                var errorLogStream = File.AppendText("errors.txt");
+                try
+                {
+                    errorLogStream.WriteLine(pdfPath + " - error occured while converting to tiff.");
+                }
+                finally
+                {
+                    errorLogStream?.Dispose();
+                }
+            }
+        }
+
+        public void PdfToPng()
+        {
+        }
+
+        public void OpenPdfPage(string pdfPath, int page)
+        {
+            try
+            {
+                page--;
+                acroApp = new AcroApp();
+                g_AVDoc = new AcroAVDoc();
+                g_AVDoc.Open(pdfPath, "");
+                g_AVDoc.GetPDDoc();
+                pdfAVPageView = (CAcroAVPageView)g_AVDoc.GetAVPageView();
+                // GoTo takes a zero-based page index, so the one-based page argument is
+                // decremented first; page 1 maps to index 0.
+                pdfAVPageView.GoTo(page);
+                g_AVDoc.BringToFront();
+                g_AVDoc.SetViewMode(1);
+                acroApp.Maximize(1);
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+        public int GetPdfPageCount(string pdfPath)
+        {
+            // Returns -1 when opening or counting fails, so callers can tell failure apart from a
+            // real page count.
+            int ret = -1;
+            try
+            {
+                g_PdDoc = new AcroPDDoc();
+                g_PdDoc.Open(pdfPath);
+                ret = g_PdDoc.GetNumPages();
+                g_PdDoc.Close();
+            }
+            catch (Exception ex)
+            {
+
+            }
+            return ret;
+        }
+    }
+}
