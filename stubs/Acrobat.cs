@@ -1,0 +1,101 @@
+// Stand-in for Acrobat's automation types: Ghostscript (gs) does the reading and rendering.
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace Acrobat
+{
+    public interface CAcroApp
+    {
+        bool Maximize(int bMaxSize);
+    }
+
+    public interface CAcroPDDoc
+    {
+        bool Open(string szFullPath);
+        object GetJSObject();
+        bool Close();
+        int GetNumPages();
+    }
+
+    public interface CAcroAVPageView
+    {
+        bool GoTo(int nPage);
+    }
+
+    public class AcroApp : CAcroApp
+    {
+        public bool Maximize(int bMaxSize) => true;
+    }
+
+    public class AcroPDDoc : CAcroPDDoc
+    {
+        private string path;
+        private int pages;
+
+        public bool Open(string szFullPath)
+        {
+            pages = int.Parse(Gs("-dNODISPLAY", "-dNOSAFER", "-dPDFSTOPONERROR", "-c", "(" + szFullPath + ") (r) file runpdfbegin pdfpagecount = quit"));
+            path = szFullPath;
+            return true;
+        }
+
+        public object GetJSObject() => this;
+
+        public void saveAs(string cPath, string cConvID)
+        {
+            if (cConvID != "com.adobe.acrobat.tiff")
+            {
+                throw new ArgumentException(cConvID);
+            }
+            Gs("-dBATCH", "-dNOPAUSE", "-sDEVICE=tiff24nc", "-sOutputFile=" + cPath, path);
+        }
+
+        public bool Close() => true;
+
+        public int GetNumPages() => pages;
+
+        private static string Gs(params string[] args)
+        {
+            var gs = Process.Start(new ProcessStartInfo("gs", ["-q", .. args]) { RedirectStandardOutput = true, RedirectStandardError = true });
+            string output = gs.StandardOutput.ReadToEnd();
+            string error = gs.StandardError.ReadToEnd();
+            gs.WaitForExit();
+            if (gs.ExitCode != 0)
+            {
+                throw new IOException(error);
+            }
+            return output;
+        }
+    }
+
+    public class AcroAVDoc : CAcroAVPageView
+    {
+        private readonly AcroPDDoc pdDoc = new AcroPDDoc();
+        private string path;
+
+        public bool Open(string szFullPath, string szTempTitle)
+        {
+            path = szFullPath;
+            return pdDoc.Open(szFullPath);
+        }
+
+        public object GetPDDoc() => pdDoc;
+
+        public object GetAVPageView() => this;
+
+        public bool GoTo(int nPage)
+        {
+            if (nPage < 0 || nPage >= pdDoc.GetNumPages())
+            {
+                return false;
+            }
+            Console.WriteLine(path + ": showing page " + (nPage + 1));
+            return true;
+        }
+
+        public bool BringToFront() => true;
+
+        public bool SetViewMode(int nType) => true;
+    }
+}

@@ -1,0 +1,40 @@
+using System.Diagnostics;
+using AcroOLE;
+using Xunit;
+
+public class AcroOleTests
+{
+    private readonly AcroOle acroOle = new AcroOle();
+
+    public AcroOleTests()
+    {
+        Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+        Process.Start("gs", "-q -dBATCH -dNOPAUSE -sDEVICE=pdfwrite -sOutputFile=two.pdf -c \"showpage showpage\"").WaitForExit();
+    }
+
+    [Fact]
+    public void GetPdfPageCount()
+    {
+        Assert.Equal(2, acroOle.GetPdfPageCount("two.pdf"));
+        Assert.Equal(-1, acroOle.GetPdfPageCount("missing.pdf"));
+    }
+
+    [Fact]
+    public void PdfToTiff()
+    {
+        acroOle.PdfToTiff("two.pdf", "two.tif");
+        Assert.Equal("II*\0"u8.ToArray(), File.ReadAllBytes("two.tif")[..4]);
+        acroOle.PdfToTiff("missing.pdf", "missing.tif");
+        Assert.Equal("missing.pdf - error occured while converting to tiff.\n", File.ReadAllText("errors.txt"));
+    }
+
+    [Fact]
+    public void OpenPdfPage()
+    {
+        var console = new StringWriter();
+        Console.SetOut(console);
+        acroOle.OpenPdfPage("two.pdf", 2);
+        acroOle.OpenPdfPage("two.pdf", 3);
+        Assert.Equal("two.pdf: showing page 2\n", console.ToString());
+    }
+}
