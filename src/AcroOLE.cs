@@ -48,8 +48,20 @@ namespace AcroOLE
             }
         }
 
-        public void PdfToPng()
+        public void PdfToPng(string pdfPath, string pngPath)
         {
+            try
+            {
+                pdfPDDoc = new AcroPDDoc();
+                pdfPDDoc.Open(pdfPath);
+                object cAcroAVDoc = pdfPDDoc.GetJSObject();
+                cAcroAVDoc.GetType().InvokeMember("saveAs", BindingFlags.InvokeMethod, null, cAcroAVDoc, new object[] { pngPath, "com.adobe.acrobat.png" });
+                pdfPDDoc.Close();
+            }
+            catch (Exception)
+            {
+                File.AppendAllText("errors.txt", pdfPath + " - error occured while converting to png." + Environment.NewLine);
+            }
         }
 
         public void OpenPdfPage(string pdfPath, int page)

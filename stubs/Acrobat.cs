@@ -30,7 +30,7 @@ namespace Acrobat
 
     public class AcroPDDoc : CAcroPDDoc
     {
-        private string path;
+        internal string path;
         private int pages;
 
         public bool Open(string szFullPath)
@@ -44,11 +44,8 @@ namespace Acrobat
 
         public void saveAs(string cPath, string cConvID)
         {
-            if (cConvID != "com.adobe.acrobat.tiff")
-            {
-                throw new ArgumentException(cConvID);
-            }
-            Gs("-dBATCH", "-dNOPAUSE", "-sDEVICE=tiff24nc", "-sOutputFile=" + cPath, path);
+            bool png = cConvID == "com.adobe.acrobat.png";
+            Gs("-dBATCH", "-dNOPAUSE", png ? "-sDEVICE=png16m" : "-sDEVICE=tiff24nc", "-dLastPage=" + (png ? 1 : pages), "-sOutputFile=" + cPath, path);
         }
 
         public bool Close() => true;
@@ -72,13 +69,8 @@ namespace Acrobat
     public class AcroAVDoc : CAcroAVPageView
     {
         private readonly AcroPDDoc pdDoc = new AcroPDDoc();
-        private string path;
 
-        public bool Open(string szFullPath, string szTempTitle)
-        {
-            path = szFullPath;
-            return pdDoc.Open(szFullPath);
-        }
+        public bool Open(string szFullPath, string szTempTitle) => pdDoc.Open(szFullPath);
 
         public object GetPDDoc() => pdDoc;
 
@@ -90,7 +82,7 @@ namespace Acrobat
             {
                 return false;
             }
-            Console.WriteLine(path + ": showing page " + (nPage + 1));
+            Console.WriteLine(pdDoc.path + ": showing page " + (nPage + 1));
             return true;
         }
 

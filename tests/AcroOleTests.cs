@@ -20,12 +20,15 @@ public class AcroOleTests
     }
 
     [Fact]
-    public void PdfToTiff()
+    public void PdfToTiffAndPng()
     {
         acroOle.PdfToTiff("two.pdf", "two.tif");
+        acroOle.PdfToPng("two.pdf", "two.png");
         Assert.Equal("II*\0"u8.ToArray(), File.ReadAllBytes("two.tif")[..4]);
+        Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, File.ReadAllBytes("two.png")[..4]);
         acroOle.PdfToTiff("missing.pdf", "missing.tif");
-        Assert.Equal("missing.pdf - error occured while converting to tiff.\n", File.ReadAllText("errors.txt"));
+        acroOle.PdfToPng("missing.pdf", "missing.png");
+        Assert.Equal("missing.pdf - error occured while converting to tiff.\nmissing.pdf - error occured while converting to png.\n", File.ReadAllText("errors.txt"));
     }
 
     [Fact]
