@@ -54,7 +54,7 @@ namespace Acrobat
 
         private static string Gs(params string[] args)
         {
-            var gs = Process.Start(new ProcessStartInfo("gs", ["-q", .. args]) { RedirectStandardOutput = true, RedirectStandardError = true });
+            using var gs = Process.Start(new ProcessStartInfo("gs", ["-q", .. args]) { RedirectStandardOutput = true, RedirectStandardError = true });
             string output = gs.StandardOutput.ReadToEnd();
             string error = gs.StandardError.ReadToEnd();
             gs.WaitForExit();
