@@ -30,7 +30,6 @@ namespace AcroOLE
                 object[] arg = new object[] { tiffPath, "com.adobe.acrobat.tiff" };
                 Type acroType = cAcroAVDoc.GetType();
                 acroType.InvokeMember("saveAs", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, cAcroAVDoc, arg);
-                pdfPDDoc.Close();
             }
             catch (Exception ex)
             {
@@ -46,6 +45,10 @@ namespace AcroOLE
                     errorLogStream?.Dispose();
                 }
             }
+            finally
+            {
+                pdfPDDoc?.Close();
+            }
         }
 
         public void PdfToPng(string pdfPath, string pngPath)
@@ -56,11 +59,14 @@ namespace AcroOLE
                 pdfPDDoc.Open(pdfPath);
                 object cAcroAVDoc = pdfPDDoc.GetJSObject();
                 cAcroAVDoc.GetType().InvokeMember("saveAs", BindingFlags.InvokeMethod, null, cAcroAVDoc, new object[] { pngPath, "com.adobe.acrobat.png" });
-                pdfPDDoc.Close();
             }
             catch (Exception)
             {
                 File.AppendAllText("errors.txt", pdfPath + " - error occured while converting to png." + Environment.NewLine);
+            }
+            finally
+            {
+                pdfPDDoc?.Close();
             }
         }
 
@@ -83,6 +89,7 @@ namespace AcroOLE
             }
             catch (Exception ex)
             {
+                File.AppendAllText("errors.txt", pdfPath + " - error occured while opening page." + Environment.NewLine);
             }
         }
         public int GetPdfPageCount(string pdfPath)

@@ -15,7 +15,6 @@ namespace Acrobat
         bool Open(string szFullPath);
         object GetJSObject();
         bool Close();
-        int GetNumPages();
     }
 
     public interface CAcroAVPageView
@@ -45,7 +44,7 @@ namespace Acrobat
         public void saveAs(string cPath, string cConvID)
         {
             bool png = cConvID == "com.adobe.acrobat.png";
-            Gs("-dBATCH", "-dNOPAUSE", png ? "-sDEVICE=png16m" : "-sDEVICE=tiff24nc", "-dLastPage=" + (png ? 1 : pages), "-sOutputFile=" + cPath, path);
+            Gs("-o", cPath, png ? "-sDEVICE=png16m" : "-sDEVICE=tiff24nc", "-dLastPage=" + (png ? 1 : pages), path);
         }
 
         public bool Close() => true;
@@ -54,13 +53,12 @@ namespace Acrobat
 
         private static string Gs(params string[] args)
         {
-            using var gs = Process.Start(new ProcessStartInfo("gs", ["-q", .. args]) { RedirectStandardOutput = true, RedirectStandardError = true });
+            using var gs = Process.Start(new ProcessStartInfo("gs", ["-q", .. args]) { RedirectStandardOutput = true });
             string output = gs.StandardOutput.ReadToEnd();
-            string error = gs.StandardError.ReadToEnd();
             gs.WaitForExit();
             if (gs.ExitCode != 0)
             {
-                throw new IOException(error);
+                throw new IOException();
             }
             return output;
         }

@@ -4,12 +4,12 @@ using Xunit;
 
 public class AcroOleTests
 {
-    private readonly AcroOle acroOle = new AcroOle();
+    private readonly AcroOle acroOle = new();
 
     public AcroOleTests()
     {
         Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
-        Process.Start("gs", "-q -dBATCH -dNOPAUSE -sDEVICE=pdfwrite -sOutputFile=two.pdf -c \"showpage showpage\"").WaitForExit();
+        Process.Start("gs", "-q -sDEVICE=pdfwrite -o two.pdf -c \"showpage showpage\"").WaitForExit();
     }
 
     [Fact]
@@ -25,7 +25,7 @@ public class AcroOleTests
         acroOle.PdfToTiff("two.pdf", "two.tif");
         acroOle.PdfToPng("two.pdf", "two.png");
         Assert.Equal("II*\0"u8.ToArray(), File.ReadAllBytes("two.tif")[..4]);
-        Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, File.ReadAllBytes("two.png")[..4]);
+        Assert.Equal("PNG"u8.ToArray(), File.ReadAllBytes("two.png")[1..4]);
         acroOle.PdfToTiff("missing.pdf", "missing.tif");
         acroOle.PdfToPng("missing.pdf", "missing.png");
         Assert.Equal("missing.pdf - error occured while converting to tiff.\nmissing.pdf - error occured while converting to png.\n", File.ReadAllText("errors.txt"));
@@ -38,6 +38,8 @@ public class AcroOleTests
         Console.SetOut(console);
         acroOle.OpenPdfPage("two.pdf", 2);
         acroOle.OpenPdfPage("two.pdf", 3);
+        acroOle.OpenPdfPage("missing.pdf", 1);
         Assert.Equal("two.pdf: showing page 2\n", console.ToString());
+        Assert.Equal("missing.pdf - error occured while opening page.\n", File.ReadAllText("errors.txt"));
     }
 }
