@@ -18,8 +18,6 @@ namespace AcroOLE
         {
             try
             {
-                string documentFile = pdfPath.Substring(pdfPath.LastIndexOf("\\") + 1);
-
                 pdfPDDoc = new AcroPDDoc();
                 pdfPDDoc.Open(pdfPath);
                 // saveAs is reached through the document's JavaScript object by late binding,
