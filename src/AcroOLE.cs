@@ -33,14 +33,9 @@ namespace AcroOLE
             {
                 // Failures append one line per document to errors.txt in the current working
                 // directory, creating the file when absent.
-                var errorLogStream = File.AppendText("errors.txt");
-                try
+                using (var errorLogStream = File.AppendText("errors.txt"))
                 {
                     errorLogStream.WriteLine(pdfPath + " - error occured while converting to tiff.");
-                }
-                finally
-                {
-                    errorLogStream?.Dispose();
                 }
             }
             finally
