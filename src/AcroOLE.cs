@@ -22,12 +22,12 @@ namespace AcroOLE
                 pdfPDDoc.Open(pdfPath);
                 // saveAs is reached through the document's JavaScript object by late binding,
                 // because the PDDoc interface exposes no TIFF export.
-                object cAcroAVDoc = pdfPDDoc.GetJSObject();
+                object jsObject = pdfPDDoc.GetJSObject();
                 // The second argument names the conversion target; tiffPath receives the image
                 // written by the editor.
                 object[] arg = new object[] { tiffPath, "com.adobe.acrobat.tiff" };
-                Type acroType = cAcroAVDoc.GetType();
-                acroType.InvokeMember("saveAs", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, cAcroAVDoc, arg);
+                Type acroType = jsObject.GetType();
+                acroType.InvokeMember("saveAs", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, jsObject, arg);
             }
             catch (Exception ex)
             {
@@ -50,8 +50,8 @@ namespace AcroOLE
             {
                 pdfPDDoc = new AcroPDDoc();
                 pdfPDDoc.Open(pdfPath);
-                object cAcroAVDoc = pdfPDDoc.GetJSObject();
-                cAcroAVDoc.GetType().InvokeMember("saveAs", BindingFlags.InvokeMethod, null, cAcroAVDoc, new object[] { pngPath, "com.adobe.acrobat.png" });
+                object jsObject = pdfPDDoc.GetJSObject();
+                jsObject.GetType().InvokeMember("saveAs", BindingFlags.InvokeMethod, null, jsObject, new object[] { pngPath, "com.adobe.acrobat.png" });
             }
             catch (Exception)
             {
